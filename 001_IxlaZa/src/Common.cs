@@ -10,6 +10,8 @@ namespace IxlaZa
         FLASH = 3,
         FLASH2 = 4,
         Gardavex = 5,
+        Dongle = 6,
+        Controller = 7,
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using IxlaZa;
 using System;
 using System.IO;
 using System.Reflection;
@@ -32,7 +33,7 @@ namespace WolverineV4ProCFU
             instance = this;
 
             var assembly = LoadUpdateAssembly();
-            var serviceType = assembly.GetType("IxlaZa.Protocol.AirohaUpdateService", true);
+            var serviceType = assembly.GetType("IxlaZa.Protocol.GardavexUpdateService", true);
             var instanceProperty = serviceType.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static);
             updateService = instanceProperty.GetValue(null, null);
             upgradeFirmwareProcessMethod = serviceType.GetMethod("UpgradeFirmwareProcess", BindingFlags.Public | BindingFlags.Instance);

@@ -1,4 +1,5 @@
 using Airoha.Update;
+using IxlaZa;
 using log4net;
 using System;
 using System.ComponentModel;
@@ -705,7 +706,7 @@ namespace WolverineV4ProCFU
                 updateflashing = true;
                 // The flash chip is always written through the Airoha path with isDongle false, so
                 // a successful write is followed by a reset and a wait for reconnect.
-                e.Result = Update((ushort)vid, (ushort)pid, (ushort)pid, false, fwfile, 20, DevType.Protocol25, UpdateType.Airoha);
+                e.Result = Update((ushort)vid, (ushort)pid, (ushort)pid, false, fwfile, 20, DevType.Protocol25, UpdateType.Gardavex);
             }
         }
 
@@ -855,7 +856,7 @@ namespace WolverineV4ProCFU
         private AirohaUpdate airohaUpdate = AirohaUpdate.Instance;
         int Update(ushort vid, ushort pid, ushort bcdpid, bool isDongle, string path, int delay, DevType devtype,UpdateType updateType)
         {
-            if (updateType == UpdateType.Airoha)
+            if (updateType == UpdateType.Gardavex)
             {
                 var result = airohaUpdate.Upgrade_Firmware_Process(vid, pid, isDongle, path);
 

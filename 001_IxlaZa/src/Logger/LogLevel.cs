@@ -1,12 +1,12 @@
 namespace IxlaZa.Logger
 {
     /// <summary>
-    /// Levels rise with verbosity (Error 0, Info 1, Debug 2), so comparisons rely on this order.
+    /// Levels rise with verbosity (ERROR 0, INFO 1, DEBUG 2), so comparisons rely on this order.
     /// </summary>
-    public enum LogLevel
+    public enum LogLevels
     {
-        Error = 0,
-        Info,
-        Debug
+        ERROR = 0,
+        INFO,
+        DEBUG
     }
 }

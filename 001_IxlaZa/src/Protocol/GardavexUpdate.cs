@@ -450,7 +450,7 @@ namespace IxlaZa.Protocol
                 {
                     // Connection
                     case (int)StatusCode.STATUS_INIT:
-                        if (!msg.msgID.Equals((int)MessageId.MSG_ID_GARDAVEX_INIT_FINISHED))
+                        if (!msg.msgID.Equals((int)MessageID.INIT_FINISHED))
                         {
                             break;
                         }
@@ -469,15 +469,20 @@ namespace IxlaZa.Protocol
                     case (int)StatusCode.STATUS_DFU_SUCCESS:
                     case (int)StatusCode.STATUS_COMMAND_FAIL:
                     case (int)StatusCode.STATUS_UPDATING:
-                    case (int)StatusCode.STATUS_FAILED:
+                    case (int)StatusCode.STATUS_FAIL:
                         // Every terminal or progress status overwrites updatestatus; the wait
                         // loops react to this value.
                         updatestatus = (StatusCode)msg.statusCode;
                         break;
                     case (int)StatusCode.STATUS_REBOOT:
-                        // The reboot text is only considered after updatestatus is already REBOOT.
-                        // Note that updatestatus itself is never set to REBOOT by this switch.
-                        if (updatestatus == StatusCode.STATUS_REBOOT)
+                        // The first REBOOT during the transfer means it finished and the firmware
+                        // must be applied; the reboot text counts only on the REBOOT messages after
+                        // it.
+                        if (updatestatus == StatusCode.STATUS_UPDATING)
+                        {
+                            updatestatus = StatusCode.STATUS_REBOOT;
+                        }
+                        else if (updatestatus == StatusCode.STATUS_REBOOT)
                         {
                             string s = System.Text.Encoding.Default.GetString(msg.extra3).Trim('\0');
                             Console.WriteLine("StatusCode： " + msg.statusCode.ToString() + "MessageID: " + msg.msgID.ToString() + s);
@@ -491,7 +496,7 @@ namespace IxlaZa.Protocol
                         break;
                     // Message
                     case (int)StatusCode.STATUS_PROCESS:
-                        if (msg.msgID.Equals((int)MessageId.MSG_ID_GARDAVEX_DFU_PROGRESS))
+                        if (msg.msgID.Equals((int)MessageID.PROGRESS))
                         {
                             var progress = System.Text.Encoding.Default.GetString(msg.extra3).Trim('\0');
                             // Convert.ToInt32 throws on non-numeric text, and nothing here catches

@@ -17,6 +17,9 @@ namespace IxlaZa.Protocol
         STATUS_DISCONNECT,
         STATUS_NOTIFY,
         STATUS_UPDATING,
+        STATUS_INIT = 11,
+        STATUS_PROCESS = 12,
+        STATUS_COMMAND_FAIL = 13,
         STATUS_UNKNOWN = -1
     }
 
@@ -154,6 +157,7 @@ namespace IxlaZa.Protocol
 
         DIS_INFORMATION = 0x4E31,
         BT_MULTI_HOST_NAME = 0x4E32,
+        INIT_FINISHED = 0x4E33,
 
         /// <summary>
         /// 0x7530 is 30000, far above every other ID.
@@ -360,5 +364,14 @@ namespace IxlaZa.Protocol
         DONGLE = 0x02,
         SPEAKER = 0x03,
         GAMEPAD = 0x04,
+        ALL = 0x05,
+    }
+
+    public enum GardavexProductCategory
+    {
+        UNKNOWN = -1,
+        AB158x_Dual_Chip_Master,
+        AB1565_dual_chip,
+        AB157x_Speaker,
     }
 }
