@@ -127,10 +127,11 @@ namespace Tests
         {
             TestSupport.RunUi(() =>
             {
+                Common.NextPage = PageIndex.Mode;
                 using (var mode = new FormMode())
                 {
                     mode.Show();
-                    TestSupport.Pump(() => Common.NextPage == PageIndex.Close);
+                    Assert.True(TestSupport.Pump(() => Common.NextPage == PageIndex.Close));
                     TestSupport.Call(mode, "pictureBox1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, x, 200, 0));
                     TestSupport.Get<MyButton>(mode, "buttonNext").PerformClick();
                 }
