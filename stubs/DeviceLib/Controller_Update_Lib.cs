@@ -103,11 +103,11 @@ namespace Airoha.Update
             uint baseAddress = 0;
             foreach (string line in lines)
             {
-                if (line.Trim().Length == 0)
+                string text = line.Trim();
+                if (text.Length == 0)
                 {
                     continue;
                 }
-                string text = line.Trim();
                 if (text[0] != ':' || text.Length % 2 == 0)
                 {
                     throw new FormatException("not a HEX record: " + line);
