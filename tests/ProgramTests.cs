@@ -162,6 +162,37 @@ namespace Tests
         }
 
         [Fact]
+        public void ControllerThatStaysInBootloaderAfterResetFailsTheUpdate()
+        {
+            string devices = TestSupport.UseDevices("1532 0A3F 1.00.00 1.00.00");
+            TestSupport.RunUi(() =>
+            {
+                using (var page = new FormFWUStep1(new DeviceInterface(), 2))
+                using (var cancelPrompt = new Timer { Interval = 100 })
+                {
+                    cancelPrompt.Tick += (sender, e) =>
+                    {
+                        foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f != page && f.Modal).ToArray())
+                        {
+                            prompt.DialogResult = DialogResult.Cancel;
+                        }
+                    };
+                    cancelPrompt.Start();
+                    page.Show();
+                    Assert.True(TestSupport.Pump(() => TestSupport.Get<UpgradeSteps>(page, "_curstep") == UpgradeSteps.NeedUpgrade));
+
+                    TestSupport.Get<MyButton>(page, "buttonUpdate").PerformClick();
+                    // The reset after the flash write starts; the controller comes back in its bootloader only.
+                    Assert.True(TestSupport.Pump(() => TestSupport.Get<bool>(page, "devreconnect")));
+                    File.WriteAllLines(devices, new[] { "1532 1116 1.01.00 1.01.00" });
+
+                    Assert.True(TestSupport.Pump(() => TestSupport.Get<UpgradeSteps>(page, "_curstep") == UpgradeSteps.Fail));
+                    Assert.Equal(ResourceStr.updatefail, TestSupport.Get<Label>(page, "labelUpdateInfor").Text);
+                }
+            });
+        }
+
+        [Fact]
         public void DeviceAtPackageVersionNeedsNoUpdate()
         {
             TestSupport.UseDevices("1532 0A40 1.01.00");

@@ -28,10 +28,6 @@ namespace WolverineV4ProCFU
 
         private AirohaUpdate()
         {
-            // Stored first, so later Instance reads return this object instead of building
-            // another.
-            instance = this;
-
             var assembly = LoadUpdateAssembly();
             var serviceType = assembly.GetType("IxlaZa.Protocol.GardavexUpdateService", true);
             var instanceProperty = serviceType.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static);
@@ -44,6 +40,9 @@ namespace WolverineV4ProCFU
             // type, or CreateDelegate throws.
             relayHandler = Delegate.CreateDelegate(messageChangedEvent.EventHandlerType, this, relayMethod);
             messageChangedEvent.AddEventHandler(updateService, relayHandler);
+            // Stored last, so later Instance reads return this object, and a failed lookup leaves
+            // none half-built: the next read tries again and throws the same clear error.
+            instance = this;
         }
 
         public UpgradeResult Upgrade_Firmware_Process(ushort vid, ushort pid, bool isDongle, string path)

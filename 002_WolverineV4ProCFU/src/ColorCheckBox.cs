@@ -148,11 +148,15 @@ namespace WolverineV4ProCFU
             }
 
             //绘制文本
-            g.DrawString(Texts,
-                         new System.Drawing.Font("Arial", 14, FontStyle.Regular, GraphicsUnit.Pixel),
-                         new SolidBrush(ixtelinGray),
-                         30,
-                         2);
+            using (Font font = new System.Drawing.Font("Arial", 14, FontStyle.Regular, GraphicsUnit.Pixel))
+            using (SolidBrush brush = new SolidBrush(ixtelinGray))
+            {
+                g.DrawString(Texts,
+                             font,
+                             brush,
+                             30,
+                             2);
+            }
 
         }
 
@@ -160,17 +164,19 @@ namespace WolverineV4ProCFU
         void DrawRounded(Graphics graphics, Pen pen,
                     int x, int y, int width, int height, int radius)
         {
-            var path = new System.Drawing.Drawing2D.GraphicsPath();
-            // Each arc's bounding square is radius wide, so the curve's own radius is half of it:
-            // 6 gives 3-pixel corners. AddArc joins the arcs with straight edges, and CloseFigure
-            // adds the last one.
-            path.AddArc(x, y, radius, radius, 180f, 90f);
-            path.AddArc(x + width - radius, y, radius, radius, 270f, 90f);
-            path.AddArc(x + width - radius, y + height - radius, radius, radius, 0f, 90f);
-            path.AddArc(x, y + height - radius, radius, radius, 90f, 90f);
-            path.CloseFigure();
+            using (var path = new System.Drawing.Drawing2D.GraphicsPath())
+            {
+                // Each arc's bounding square is radius wide, so the curve's own radius is half of
+                // it: 6 gives 3-pixel corners. AddArc joins the arcs with straight edges, and
+                // CloseFigure adds the last one.
+                path.AddArc(x, y, radius, radius, 180f, 90f);
+                path.AddArc(x + width - radius, y, radius, radius, 270f, 90f);
+                path.AddArc(x + width - radius, y + height - radius, radius, radius, 0f, 90f);
+                path.AddArc(x, y + height - radius, radius, radius, 90f, 90f);
+                path.CloseFigure();
 
-            graphics.DrawPath(pen, path);
+                graphics.DrawPath(pen, path);
+            }
         }
 
         #region 调整控件大小适应文本

@@ -30,7 +30,7 @@ namespace WolverineV4ProCFU
             _curstep = UpgradeSteps.PlugDevice;
             DllCallBack = new DllCallBackDelegate(OnDllCallBack);
             // The pointer handed to native code stays valid only while DllCallBack is referenced;
-            // the report ID is read from the PID of the current device index.
+            // the report ID is read from the PID of this page's device index.
             Controller_Update_Lib.InitCallBack(Marshal.GetFunctionPointerForDelegate<DllCallBackDelegate>(DllCallBack), GetReportID());
             airohaUpdate.MessageChanged += new AirohaUpdate.MessageChangedEvent(AirohaUpdate_MessageChanged);
         }
@@ -74,7 +74,10 @@ namespace WolverineV4ProCFU
 
         private void WaitReConnect()
         {
-            while (devreconnect == true)
+            // Gives the device about 10 s to come back; if it does not, the version check that
+            // follows finds it missing and reports the update as failed.
+            int i = 0;
+            while (devreconnect == true && i++ < 100)
             {
                 System.Threading.Thread.Sleep(100);
             }
@@ -737,7 +740,9 @@ namespace WolverineV4ProCFU
             // Shrinks the header font one point at a time until it fits beside the logo.
             while (labelHeader.Width > this.Width - Common.logowidth)
             {
+                Font oldFont = labelHeader.Font;
                 labelHeader.Font = new Font(labelHeader.Font.FontFamily, labelHeader.Font.Size - 1);
+                oldFont.Dispose();
             }
 
             buttonUpdate.Location = new Point(Size.Width - buttonUpdate.Width - 40, Size.Height - buttonUpdate.Height - Common.hspacebtnbottom);
@@ -750,6 +755,7 @@ namespace WolverineV4ProCFU
         {
             try
             {
+                airohaUpdate.MessageChanged -= AirohaUpdate_MessageChanged;
                 airohaUpdate.Close();
                 string exepath = Path.GetDirectoryName(Application.ExecutablePath);
 
@@ -808,8 +814,8 @@ namespace WolverineV4ProCFU
         private byte GetReportID()
         {
             // These two PIDs use report ID 0x0A; all others use 0.
-            if (Common.updateInfo.GetPID(Common.updateInfo.CurDevIndex) == "0A74"
-                || Common.updateInfo.GetPID(Common.updateInfo.CurDevIndex) == "0A78")
+            if (Common.updateInfo.GetPID(devindex) == "0A74"
+                || Common.updateInfo.GetPID(devindex) == "0A78")
             {
                 return 0x0A;
             }

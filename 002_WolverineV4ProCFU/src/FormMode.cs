@@ -245,7 +245,9 @@ namespace WolverineV4ProCFU
 			// The font shrinks one size at a time until the header fits beside the logo.
 			while (this.labelHeader.Width > this.Width - Common.logowidth)
 			{
+				Font oldFont = this.labelHeader.Font;
 				this.labelHeader.Font = new Font(this.labelHeader.Font.FontFamily, this.labelHeader.Font.Size - 1f);
+				oldFont.Dispose();
 			}
 			// The buttons are anchored to the bottom-right at run time. For a 720-wide form and a
 			// 90-wide Next, Next lands at x = 720 - 90 - 40 = 590, and Cancel sits wspacebutton

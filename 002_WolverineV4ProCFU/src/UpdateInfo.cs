@@ -19,10 +19,7 @@ namespace WolverineV4ProCFU
         private readonly Dictionary<string, byte[]> images = new Dictionary<string, byte[]>();
         private readonly Dictionary<string, string[]> lines = new Dictionary<string, string[]>();
 
-        /// <summary>
-        /// The first device until a device page sets its own.
-        /// </summary>
-        public int CurDevIndex = 1;
+        public int CurDevIndex;
         public string ActDevFWVer;
         public string ActFlashFWVer;
         public int DevSameVer;

@@ -2,8 +2,8 @@
 // native vendor code that cannot be had here. It keeps the binding's called members only and does
 // the work on the simulated devices (SimulatedDevices): it connects to a listed device, reads the
 // FOTA package header from the file it is given, transfers the payload with progress, and on apply
-// writes the package's version to the device as its flash version. Results go to result_cb from a
-// worker thread, in the status and message values of the update library.
+// writes the package's version to the device as its flash version. Results go to result_cb (init-finished
+// at once, the rest from a worker thread), in the status and message values of the update library.
 using System;
 using System.IO;
 using System.Text;
@@ -75,12 +75,8 @@ public class LibControl
                 return -1;
             }
             handle = ++lastHandle;
-            // Connecting takes a moment; init-finished follows once the link is up.
-            Run(handle, () =>
-            {
-                Thread.Sleep(50);
-                Post(STATUS_INIT, MSG_INIT_FINISHED, "");
-            });
+            // The link is up at once: init-finished comes before the handle is handed back.
+            Post(STATUS_INIT, MSG_INIT_FINISHED, "");
             return handle;
         }
     }

@@ -129,6 +129,11 @@ namespace IxlaZa.Protocol
             // Cleared before initializing so a flag left over from an earlier session cannot count
             // as this connection.
             mIsConnected = false;
+            // Drops messages left from an earlier session before the SDK can post this one's.
+            lock (mLock)
+            {
+                msgQueue.Clear();
+            }
             ret_handle = LibControl.InitializeGardavexSDKEx(init_param);
             if (ret_handle == -1)
             {
@@ -332,9 +337,10 @@ namespace IxlaZa.Protocol
             {
                 return UpgradeResult.FAIL;
             }
-            // Reset per run so an earlier reboot confirmation cannot make a later timeout count as
-            // success.
+            // Reset per run so an earlier reboot confirmation or DFU success cannot make a later
+            // timeout or lost connection count as success.
             isrebootok = false;
+            updatestatus = StatusCode.STATUS_UNKNOWN;
             //找到device成功
             if (mIsConnected)
             {
@@ -356,10 +362,10 @@ namespace IxlaZa.Protocol
                 LibControl.SetDfuAgentFilepathEx(ret_handle, agent_arr);
                 LibControl.SetDfuPartnerFilepathEx(ret_handle, dongle_arr);
 
-                LibControl.StartDataTransferEx(ret_handle);
-
-                // Set before waiting; otherwise WaitUpdate would exit at once on the stale status.
+                // Set before the transfer starts, so neither a stale status ends WaitUpdate at once
+                // nor this assignment overwrites a status the SDK reports quickly.
                 updatestatus = StatusCode.STATUS_UPDATING;
+                LibControl.StartDataTransferEx(ret_handle);
 
                 WaitUpdate();
 
@@ -422,8 +428,6 @@ namespace IxlaZa.Protocol
         private void startMsgThread()
         {
             stopMsgThread();
-            // Drops messages left from an earlier session before the new worker starts.
-            msgQueue.Clear();
             gLogger.log((int)LogLevels.DEBUG, "tag = " + TAG + ", step = startMsgThread");
             isRunning = true;
             mMsgProcessThread = new Thread(updateMsg);
