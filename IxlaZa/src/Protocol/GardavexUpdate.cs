@@ -221,8 +221,8 @@ namespace IxlaZa.Protocol
 
         /// <summary>
         /// Accepts the file only when the package type reported by the SDK fits the target: DONGLE
-        /// for a dongle, ALL or GAMEPAD for a headset. The category strings are parsed and logged
-        /// but do not change the result.
+        /// for a dongle, ALL or GAMEPAD for a headset. The product category string is parsed, and
+        /// logged when it names no known category, but does not change the result.
         /// </summary>
         private UpgradeResult CheckFileInfo(Boolean isDongle, String path)
         {
@@ -230,23 +230,19 @@ namespace IxlaZa.Protocol
 
 
             byte[] arr = Encoding.UTF8.GetBytes(path);
-            LibControl.FotaPackageInformation info = new LibControl.FotaPackageInformation();
+            LibControl.FotaPackageInformation info;
             var FotaPackageType = (GardavexFotaPackageType)LibControl.GetDfuBinPackageInfoEx(ret_handle, arr, out info);
 
 
 
-            var ProductCategory = (GardavexProductCategory)LibControl.GetProductCategoryEx(ret_handle);
+            LibControl.GetProductCategoryEx(ret_handle);
 
-            // The byte counts are the sizes of the SDK's fixed-length fields.
-            String FwName = byteArrToString(info.fw_name, 64);
-
+            // The byte count is the size of the SDK's fixed-length field.
             String CategoryTypeStr = byteArrToString(info.product_category, 64);
-
-            String VersionName = byteArrToString(info.version, 28);
 
             try
             {
-                GardavexProductCategory TagProductCategory = (GardavexProductCategory)Enum.Parse(typeof(GardavexProductCategory), CategoryTypeStr, true);
+                Enum.Parse(typeof(GardavexProductCategory), CategoryTypeStr, true);
             }
             catch (Exception e)
             {
@@ -380,7 +376,7 @@ namespace IxlaZa.Protocol
             Close();
             if ((updatestatus == StatusCode.STATUS_DFU_SUCCESS) || (isrebootok && (updatestatus == StatusCode.STATUS_TIMEOUT)))
             {
-                return UpgradeResult.SUCCESS; ;
+                return UpgradeResult.SUCCESS;
             }
             return UpgradeResult.FAIL;
         }
@@ -421,7 +417,7 @@ namespace IxlaZa.Protocol
             }
             catch (Exception e)
             {
-                gLogger.log((int)LogLevels.ERROR, "tag = " + TAG + ", " + e.StackTrace.ToString());
+                gLogger.log((int)LogLevels.ERROR, "tag = " + TAG + ", " + e.StackTrace);
             }
             mMsgProcessThread = null;
         }
