@@ -64,7 +64,7 @@ namespace WolverineV4ProCFU
                 {
                     // The same 30-100% mapping as the flash stage in OnDllCallBack, used only when
                     // both firmwares are being updated. Example: 40% becomes 40*0.7+30 = 58%.
-                    percent = (int)((float)progress_percent * 0.7) + 30;
+                    percent = (int)(progress_percent * 0.7) + 30;
                 }
                 // The bar range is 0-100 by design, so percent values must stay inside it.
                 progressBarupdate.Value = percent;
@@ -837,14 +837,14 @@ namespace WolverineV4ProCFU
                     {
                         // The device stage fills only 0-30% of the bar, so 100% from the library
                         // shows as 30%.
-                        progressBarupdate.Value = (int)((float)progress_percent * 0.3);
+                        progressBarupdate.Value = (int)(progress_percent * 0.3);
                     }
                     else
                     {
                         // When both device and flash firmware are updated, the flash stage fills
                         // 30-100% of the bar. Example: 50% from the flash stage gives 50*0.7+30 =
                         // 65%.
-                        progressBarupdate.Value = (int)((float)(progress_percent) * 0.7) + 30;
+                        progressBarupdate.Value = (int)(progress_percent * 0.7) + 30;
                     }
                     labelUpdateprogress.Text = progressBarupdate.Value + "%";
                 }
@@ -916,7 +916,7 @@ namespace WolverineV4ProCFU
                         // what remains.
                         while (writesize < filesize)
                         {
-                            byte[] fwsectordata = (byte[])(isflash ? Common.updateInfo.GetFlashFWFWSector(Common.updateInfo.CurDevIndex, sectorindex) : Common.updateInfo.GetDevFWFWSector(Common.updateInfo.CurDevIndex, sectorindex));
+                            byte[] fwsectordata = isflash ? Common.updateInfo.GetFlashFWFWSector(Common.updateInfo.CurDevIndex, sectorindex) : Common.updateInfo.GetDevFWFWSector(Common.updateInfo.CurDevIndex, sectorindex);
                             bw.Write(fwsectordata);
                             writesize += fwsectordata.Length;
                             sectorindex++;
