@@ -93,7 +93,7 @@ namespace WolverineV4ProCFU
             this.MouseLeave += new EventHandler(ColorCheckBox_MouseLeave);
 
             // Runs before any handler can subscribe, so setting Checked here raises no event.
-            CheckBoxColor = Color.FromArgb(68, 214, 44);
+            CheckBoxColor = ixtelinGreen;
             Checked = false;
             Texts = "CheckBox";
 

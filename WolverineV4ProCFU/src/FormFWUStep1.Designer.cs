@@ -1,5 +1,6 @@
 using CustomProgressBar;
 using CustomerFirmwareUpdater;
+using IxlaZa;
 using System;
 using System.Drawing;
 
@@ -12,7 +13,7 @@ namespace WolverineV4ProCFU
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private uint pid = 0x0A3F;
+        private uint pid = DevCollect.SageT1;
         private uint vid = 0x1532;
 
         Point lastPoint = Point.Empty;
